@@ -43,6 +43,8 @@ namespace Wassapp
             if ((flags & 8) != 0) {
                 Wassapi wa = Wassapi.GetInstance();
                 wa.InputKey.DecodeMessage(buffer.GetBuffer(), 0, 4, size - 4);
+                // The node starts after the MAC.
+                buffer.Position = 4;
             }
         }
 

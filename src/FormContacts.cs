@@ -17,7 +17,7 @@ namespace Wassapp
     public partial class FormContacts : Form
     {
         private Wassapi wa = Wassapi.GetInstance();
-        private WAAccount Account;
+        private Account Account;
 
         private SortList<Contact> Contacts = new SortList<Contact>();
         private Contact CurrentUser;
@@ -28,7 +28,7 @@ namespace Wassapp
 
         private bool Typing;
 
-        public FormContacts(WAAccount account)
+        public FormContacts(Account account)
         {
             InitializeComponent();
 
@@ -144,6 +144,7 @@ namespace Wassapp
                 Author = Account.Number,
                 Timestamp = Convert.ToString(timestamp)
             };
+            CurrentUser.Log.Add(Message);
             AppendMessage(Properties.Resources.Me, Message); // add message to body.
 
             textMessage.Text = string.Empty;
@@ -791,11 +792,11 @@ namespace Wassapp
         private void updateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A null result leaves all statuses as they were.
-            List<WAContact> contacts = e.Result as List<WAContact>;
+            List<Contact> contacts = e.Result as List<Contact>;
             if (contacts == null) return;
 
             Contact c;
-            foreach (WAContact contact in contacts)
+            foreach (Contact contact in contacts)
             {
                 c = GetContact(contact.Number);
                 if (c != null)

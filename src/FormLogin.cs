@@ -351,7 +351,7 @@ namespace Wassapp
 
     void WorkerEnd(object sender, RunWorkerCompletedEventArgs e)
     {
-      WAAccount account = e.Result as WAAccount;
+      Account account = e.Result as Account;
 
       if (account != null)
       {

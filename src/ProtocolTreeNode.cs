@@ -19,7 +19,7 @@ namespace Wassapp
         public ProtocolTreeNode[] Children;
         public byte[] Data;
 
-        public ProtocolTreeNode(string tag, ProtocolAttributes attributes, ProtocolTreeNode[] children = null, byte[] data = null)
+        public ProtocolTreeNode(string tag, ProtocolAttributes attributes = null, ProtocolTreeNode[] children = null, byte[] data = null)
         {
             this.Tag = tag;
             this.Attributes = attributes;

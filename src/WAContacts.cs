@@ -8,20 +8,20 @@ namespace Wassapp
     /// </summary>
     class WAContacts
     {
-        public static List<WAContact> GetContacts(string cc, string me, List<WAContact> contacts)
+        public static List<Contact> GetContacts(string cc, string me, List<Contact> contacts)
         {
-            List<WAContact> wacontacts = new List<WAContact>();
+            List<Contact> wacontacts = new List<Contact>();
             wacontacts.AddRange(contacts);
             return wacontacts;
         }
 
-        public static List<WAContact> GetContacts(string cc, string me, List<string> numbers)
+        public static List<Contact> GetContacts(string cc, string me, List<string> numbers)
         {
-            List<WAContact> wacontacts = new List<WAContact>();
+            List<Contact> wacontacts = new List<Contact>();
 
             foreach (string number in numbers)
             {
-                wacontacts.Add(new WAContact(string.Empty, number));
+                wacontacts.Add(new Contact(string.Empty, number));
             }
 
             return wacontacts;

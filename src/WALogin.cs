@@ -109,9 +109,9 @@ namespace Wassapp
         /// <summary>
         /// Returns null when the server answers with failure or the stream ends.
         /// </summary>
-        public WAAccount Login(string prefix, string number, byte[] password)
+        public Account Login(string prefix, string number, byte[] password)
         {
-            WAAccount account = new WAAccount()
+            Account account = new Account()
             {
                 Prefix = prefix,
                 Number = number

@@ -11,8 +11,8 @@ namespace Wassapp
         static string TOKEN = "<registration-token>";
         static string BUILD_HASH = "1354754753509";
         static string USER_AGENT = "WhatsApp/2.3.53 S40Version/14.26 Device/Nokia302";
-        static string CODE_URL = "https://v.whatsapp.net/v2/code?cc={0}&in={1}&lc={2}&lg={3}&mcc=000&mnc=000&method={4}&id={5}&token={6}";
-        static string REGISTER_URL = "https://v.whatsapp.net/v2/register?cc={0}&in={1}&id={2}&code={3}";
+        static string CODE_URL = Properties.Settings.Default.RegisterUrl + "code?cc={0}&in={1}&lc={2}&lg={3}&mcc=000&mnc=000&method={4}&id={5}&token={6}";
+        static string REGISTER_URL = Properties.Settings.Default.RegisterUrl + "register?cc={0}&in={1}&id={2}&code={3}";
 
         public static WARegResult RequestCode(string prefix, string number, string idx, string method = "sms")
         {
@@ -55,8 +55,8 @@ namespace Wassapp
         {
             WebClient client = new WebClient();
             client.Headers.Add("User-Agent", USER_AGENT);
-            StreamReader reader = new StreamReader(client.OpenRead(url));
-            return reader.ReadToEnd();
+            using (StreamReader reader = new StreamReader(client.OpenRead(url)))
+                return reader.ReadToEnd();
         }
     }
 }
