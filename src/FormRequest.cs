@@ -178,12 +178,12 @@ namespace Wassapp
       switch (result.GetKey("status"))
       {
         case "sent":
-          Hide();
+          Close();
           new FormRegister(country, phone, iden).ShowDialog();
           break;
         case "ok":
           new FormRegPassword(result.GetKey("pw")).ShowDialog();
-          Hide();
+          Close();
           break;
         default:
           MessageBox.Show(Properties.Resources.RegisterError);

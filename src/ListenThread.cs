@@ -22,9 +22,13 @@ namespace Wassapp
         private Thread Thread;
         private volatile bool Stopped;
 
+        /// <summary>
+        /// Listens on the connection that is open now.
+        /// </summary>
         public void Start()
         {
-            Thread = new Thread(Run);
+            BinTreeNodeReader reader = new BinTreeNodeReader(SocketManager.GetInstance().GetStream());
+            Thread = new Thread(() => Run(reader));
             Thread.IsBackground = true;
             Thread.Start();
         }
@@ -38,10 +42,8 @@ namespace Wassapp
             SocketManager.GetInstance().Close();
         }
 
-        private void Run()
+        private void Run(BinTreeNodeReader reader)
         {
-            BinTreeNodeReader reader = new BinTreeNodeReader(SocketManager.GetInstance().GetStream());
-
             while (!Stopped)
             {
                 ProtocolTreeNode node;

@@ -223,7 +223,8 @@ class Session(socketserver.BaseRequestHandler):
                     break
                 self.dispatch(node)
         except (EOFError, OSError, ValueError, IndexError) as e:
-            log("chat: session %s ended: %s" % (self.number, type(e).__name__))
+            if self.number:
+                log("chat: session %s ended: %s" % (self.number, type(e).__name__))
         finally:
             with LOCK:
                 if self.number and SESSIONS.get(self.number) is self:

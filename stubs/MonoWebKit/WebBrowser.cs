@@ -12,6 +12,7 @@ namespace Mono.WebKit
     {
         private SynchronizationContext context;
         private Document document;
+        private string url;
 
         public event LoadStartedEventHandler LoadStarted;
         public event LoadCommitedEventHandler LoadCommited;
@@ -44,6 +45,7 @@ namespace Mono.WebKit
                 LoadStarted?.Invoke(this, new LoadStartedEventArgs(url, string.Empty));
                 LoadCommited?.Invoke(this, new LoadCommitedEventArgs(url));
                 document = new Document(this, url);
+                this.url = url;
                 LoadFinished?.Invoke(this, new LoadFinishedEventArgs(url));
             }, null);
         }
@@ -117,9 +119,15 @@ namespace Mono.WebKit
         public bool Back() => throw new NotSupportedException();
         public bool Forward() => throw new NotSupportedException();
         public void Home() => throw new NotSupportedException();
-        // Showing or hiding the control reloads it; the in-memory document stays as it is.
-        public void Reload() { }
-        public void Reload(ReloadOption option) { }
+        // Showing or hiding the control reloads it: the wrapper drops its document until the load
+        // finishes. The in-memory document stays as it is and is finished again at once.
+        public void Reload()
+        {
+            if (document != null)
+                LoadFinished?.Invoke(this, new LoadFinishedEventArgs(url));
+        }
+
+        public void Reload(ReloadOption option) => Reload();
         public void Stop() => throw new NotSupportedException();
         public void Go(int index) => throw new NotSupportedException();
         public void Go(int index, bool relative) => throw new NotSupportedException();

@@ -117,7 +117,8 @@ namespace Wassapp.Tests
             StorageTests.Call(form, "Event_AddContact", new Contact("Other", Other.GetFullNumber()), EventArgs.Empty);
             var chat = StorageTests.Field<WebBrowser>(form, "chatControl");
             Pump(() => chat.Tag != null);
-            StorageTests.Field<DevExpress.XtraEditors.ImageListBoxControl>(form, "listContacts").SelectedIndex = 0;
+            var list = StorageTests.Field<DevExpress.XtraEditors.ImageListBoxControl>(form, "listContacts");
+            list.SelectedIndex = 0;
 
             StorageTests.Field<DevExpress.XtraEditors.ButtonEdit>(form, "textMessage").Text = "hi :happy: www.example.org";
             StorageTests.Call(form, "textMessage_KeyPress", null, new KeyPressEventArgs('\r'));
@@ -125,7 +126,16 @@ namespace Wassapp.Tests
 
             peer.SendMessage(Me.GetFullNumber(), "hello back");
             Pump(() => chat.Document.Body.Parent.OuterHtml.Contains("hello back"));
+
+            // After a dialog (which disables the window a while), selected again, the chat is drawn
+            // anew from the log.
+            form.Enabled = false;
+            form.Enabled = true;
+            list.SelectedIndex = -1;
+            list.SelectedIndex = 0;
             string html = chat.Document.Body.Parent.OuterHtml;
+            Assert.Contains("hi <img", html);
+            Assert.Contains("hello back", html);
             Assert.Contains("<a href=\"http://www.example.org\">www.example.org</a>", html);
             Assert.Contains("E057.png", html);
             Assert.Contains("strong { color: #5aabff }", html);
