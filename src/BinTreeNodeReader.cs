@@ -193,7 +193,12 @@ namespace Wassapp
             int offset = 0;
 
             while (offset < size) {
-                offset += this.stream.Read(bytes, offset, size - offset);
+                int read = this.stream.Read(bytes, offset, size - offset);
+                // The connection ended: no more bytes will come.
+                if (read == 0) {
+                    throw new EndOfStreamException();
+                }
+                offset += read;
             }
 
             buffer = new MemoryStream();

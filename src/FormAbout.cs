@@ -51,7 +51,7 @@ namespace Wassapp
       this.labelDescription.Name = "labelDescription";
       this.labelDescription.Size = new Size(260, 20);
       this.labelDescription.TabIndex = 2;
-      this.labelDescription.Text = "A desktop client for WhatsApp chats.";
+      this.labelDescription.Text = "A desktop chat client.";
       this.labelDescription.TextAlign = ContentAlignment.MiddleCenter;
 
       this.buttonOK.DialogResult = DialogResult.OK;

@@ -759,7 +759,7 @@ namespace Wassapp
                     }
 
                     file.Close();
-                    upload_dialog.Hide();
+                    upload_dialog.Close();
                 });
 
                 worker.WorkerSupportsCancellation = true;
@@ -770,7 +770,7 @@ namespace Wassapp
                 {
                     worker.CancelAsync();
                 });
-                // ShowDialog blocks until RunWorkerCompleted hides the dialog. Closing the dialog
+                // ShowDialog blocks until RunWorkerCompleted closes the dialog. Closing the dialog
                 // early requests cancellation.
                 upload_dialog.ShowDialog();
             }
@@ -855,6 +855,13 @@ namespace Wassapp
         private void deleteAllLogsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (Contacts.Count == 0) return;
+
+            if (CurrentUser == null)
+            {
+                MessageBox.Show(Properties.Resources.ErrorSelected, Properties.Resources.Error,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             DialogResult message = MessageBox.Show(string.Format(Properties.Resources.DeleteCurrentLog, CurrentUser.Name),
                     Properties.Resources.DeleteLogs, MessageBoxButtons.YesNo, MessageBoxIcon.Question);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 
 namespace Wassapp
@@ -39,12 +40,19 @@ namespace Wassapp
 
         /// <summary>
         /// Writes one node on the shared stream. The lock keeps the output key's state in the same
-        /// order as the frames on the wire when several threads send.
+        /// order as the frames on the wire when several threads send. On a connection the server
+        /// has ended the node is dropped: ListenThread reports the end of the session.
         /// </summary>
         public void Send(ProtocolTreeNode node)
         {
-            lock (this)
-                new BinTreeNodeWriter(SocketManager.GetInstance().GetStream()).Write(node);
+            try
+            {
+                lock (this)
+                    new BinTreeNodeWriter(SocketManager.GetInstance().GetStream()).Write(node);
+            }
+            catch (IOException)
+            {
+            }
         }
 
         public void SendAvailableForChat()

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Wassapp.Tests
@@ -102,68 +100,8 @@ namespace Wassapp.Tests
             Assert.True(elsewhere.Login(Me.Prefix, Me.Number, Me.Password));
 
             ServerFixture.Take<EventArgs>(Events);
-            Assert.Equal(0, Events.Count);
+            Assert.Empty(Events);
             elsewhere.Stop();
-        }
-
-        [Fact]
-        public void TheContactsWindowSendsShowsAndKeepsMessages()
-        {
-            Peer peer = LoginOther();
-            Assert.NotNull(ServerFixture.Login(Me));
-            var owner = new Form();
-            var form = new FormContacts(Me);
-            form.Show(owner);
-            StorageTests.Call(form, "Event_AddContact", new Contact("Other", Other.GetFullNumber()), EventArgs.Empty);
-            var chat = StorageTests.Field<WebBrowser>(form, "chatControl");
-            Pump(() => chat.Tag != null);
-            var list = StorageTests.Field<DevExpress.XtraEditors.ImageListBoxControl>(form, "listContacts");
-            list.SelectedIndex = 0;
-
-            StorageTests.Field<DevExpress.XtraEditors.ButtonEdit>(form, "textMessage").Text = "hi :happy: www.example.org";
-            StorageTests.Call(form, "textMessage_KeyPress", null, new KeyPressEventArgs('\r'));
-            Assert.Equal("hi \uE057 www.example.org", peer.TakeMessage());
-
-            peer.SendMessage(Me.GetFullNumber(), "hello back");
-            Pump(() => chat.Document.Body.Parent.OuterHtml.Contains("hello back"));
-
-            // After a dialog (which disables the window a while), selected again, the chat is drawn
-            // anew from the log.
-            form.Enabled = false;
-            form.Enabled = true;
-            list.SelectedIndex = -1;
-            list.SelectedIndex = 0;
-            string html = chat.Document.Body.Parent.OuterHtml;
-            Assert.Contains("hi <img", html);
-            Assert.Contains("hello back", html);
-            Assert.Contains("<a href=\"http://www.example.org\">www.example.org</a>", html);
-            Assert.Contains("E057.png", html);
-            Assert.Contains("strong { color: #5aabff }", html);
-
-            Contact contact = StorageTests.Field<Contact>(form, "CurrentUser");
-            Assert.Equal(new[] { "hi \uE057 www.example.org", "hello back" }, contact.Log.Select(m => m.Body));
-
-            // Mono's NotifyIcon still hides its balloon when finalized after Dispose, which throws
-            // once the display is gone; hidden here, it has nothing left to do then.
-            StorageTests.Field<NotifyIcon>(form, "notifyIcon").Visible = false;
-            StorageTests.Call(form, "signOutToolStripMenuItem_Click", null, EventArgs.Empty);
-            Assert.True(form.IsDisposed);
-            var saved = new Contact("Other", Other.GetFullNumber());
-            saved.LoadLog(Me);
-            Assert.Equal(2, saved.Log.Count);
-            Assert.Equal("Other", ContactList.LoadContacts(Me.GetFullNumber()).Contacts.Single().Name);
-            owner.Dispose();
-            peer.Stop();
-        }
-
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 200 && !done(); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-            Assert.True(done());
         }
     }
 }

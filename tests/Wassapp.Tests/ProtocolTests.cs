@@ -96,6 +96,13 @@ namespace Wassapp.Tests
         }
 
         [Fact]
+        public void AFrameCutShortEndsTheReadInsteadOfWaiting()
+        {
+            byte[] frame = Write(Message());
+            Assert.Throws<EndOfStreamException>(() => Read(frame.Take(frame.Length - 5).ToArray()));
+        }
+
+        [Fact]
         public void CreateFromNodeReadsGroupAndMediaMessagesAndSkipsReceipts()
         {
             var attributes = new ProtocolAttributes();

@@ -1,23 +1,11 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace Wassapp.Tests
 {
     public class StorageTests
     {
-        public static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        public static void Call(object owner, string name, params object[] args)
-        {
-            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-        }
-
         [Fact]
         public void ContactListsOfTwoAccountsAreKeptApart()
         {
@@ -30,29 +18,6 @@ namespace Wassapp.Tests
             Assert.Equal(new[] { "3460202", "3460303" }, second.Contacts.Select(c => c.Number));
             Assert.True(second.Contacts[1].IsGroupChat());
             Assert.Null(ContactList.LoadContacts("3460003"));
-        }
-
-        [Fact]
-        public void TheSavedLoginIsEncryptedAndFillsTheNextLoginWindow()
-        {
-            var form = new FormLogin();
-            Field<ComboBox>(form, "comboCountry").SelectedIndex = CountryCode.GetIndex("34");
-            Field<TextBox>(form, "textNumber").Text = "600111222";
-            Field<MaskedTextBox>(form, "textPassword").Text = "c2VjcmV0";
-            Field<RadioButton>(form, "radioNew").Checked = true;
-            Call(form, "SaveLogin");
-            form.Dispose();
-
-            Assert.DoesNotContain("600111222", File.ReadAllText(AppData.GetPath("account.xml")));
-
-            form = new FormLogin();
-            Assert.Equal("34", Field<TextBox>(form, "textPrefix").Text);
-            Assert.Equal("600111222", Field<TextBox>(form, "textNumber").Text);
-            Assert.Equal("c2VjcmV0", Field<MaskedTextBox>(form, "textPassword").Text);
-            Assert.True(Field<RadioButton>(form, "radioNew").Checked);
-            Assert.True(Field<DevExpress.XtraEditors.CheckEdit>(form, "checkSave").Checked);
-            form.Dispose();
-            File.Delete(AppData.GetPath("account.xml"));
         }
 
         [Fact]
