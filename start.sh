@@ -10,6 +10,5 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null; then
   python3 stubs/server.py $exe.config stubs/data &
   sleep 1
 fi
-case "$LANG" in *_*) ;; *) export LANG=en_US.UTF-8 ;; esac  # WARegister reads the region
 export MONO_BROWSER_ENGINE=webkit
 if [ -n "$DISPLAY" ]; then exec mono $exe; else exec xvfb-run -a mono $exe; fi

@@ -41,6 +41,7 @@ namespace Wassapp
 
         public void StreamEnd()
         {
+            WriteDummyHeader();
             WriteListStart(1);
             buffer.WriteByte(2);
 

@@ -46,7 +46,6 @@ namespace Wassapp
             new CountryCode("Cape Verde", "238"),
             new CountryCode("Central African Republic", "236"),
             new CountryCode("Chile", "56"),
-            new CountryCode("Costa Rica", "506"),
             new CountryCode("People's Republic of China", "86"),
             new CountryCode("Colombia", "57"),
             new CountryCode("Comoros", "269"),

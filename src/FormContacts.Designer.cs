@@ -253,7 +253,6 @@ namespace Wassapp
             this.textMessage.Properties.NullValuePrompt = resources.GetString("textMessage.Properties.NullValuePrompt");
             this.textMessage.Properties.NullValuePromptShowForEmptyValue = ((bool)(resources.GetObject("textMessage.Properties.NullValuePromptShowForEmptyValue")));
             this.textMessage.Properties.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.textMessage_Properties_ButtonClick);
-            this.textMessage.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.textMessage_Properties_ButtonClick);
             this.textMessage.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textMessage_KeyDown);
             this.textMessage.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textMessage_KeyPress);
             this.textMessage.KeyUp += new System.Windows.Forms.KeyEventHandler(this.textMessage_KeyUp);

@@ -715,7 +715,7 @@ namespace Wassapp
             if (picture == DialogResult.OK)
             {
                 // file stream
-                FileStream file = new FileStream(dialog.FileName, FileMode.Open);
+                FileStream file = new FileStream(dialog.FileName, FileMode.Open, FileAccess.Read);
                 string name = Path.GetFileName(file.Name);
                 long len = file.Length;
 
@@ -741,7 +741,7 @@ namespace Wassapp
                 });
                 worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(delegate (Object o, RunWorkerCompletedEventArgs ev)
                 {
-                    string web = ev.Result as String;
+                    string web = ev.Error == null ? ev.Result as String : null;
                     if (web != null)
                     {
                         double timestamp = Math.Truncate(Utilities.GetTimestamp());
@@ -754,8 +754,9 @@ namespace Wassapp
                             Author = Account.Number,
                             Timestamp = Convert.ToString(timestamp)
                         };
-                        CurrentUser.Log.Add(Message); // add it to log as well
-                        AppendMessage(Properties.Resources.Me, Message);
+                        contact.Log.Add(Message); // add it to log as well
+                        if (CurrentUser != null && CurrentUser.IsSame(contact))
+                            AppendMessage(Properties.Resources.Me, Message);
                     }
 
                     file.Close();
@@ -778,21 +779,26 @@ namespace Wassapp
 
         private void updateTimer_Tick(object sender, EventArgs e)
         {
-            updateWorker.RunWorkerAsync();
+            if (!updateWorker.IsBusy)
+                updateWorker.RunWorkerAsync();
         }
 
         private void updateWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             List<String> numbers = new List<String>();
-            foreach (Contact c in Contacts)
-                numbers.Add(c.Number);
+            // The list belongs to the UI thread, where messages add contacts to it.
+            Invoke((Action)(() =>
+            {
+                foreach (Contact c in Contacts)
+                    numbers.Add(c.Number);
+            }));
             e.Result = WAContacts.GetContacts(Account.Prefix, Account.Number, numbers);
         }
 
         private void updateWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // A null result leaves all statuses as they were.
-            List<Contact> contacts = e.Result as List<Contact>;
+            List<Contact> contacts = e.Error == null ? e.Result as List<Contact> : null;
             if (contacts == null) return;
 
             Contact c;
@@ -856,14 +862,7 @@ namespace Wassapp
         {
             if (Contacts.Count == 0) return;
 
-            if (CurrentUser == null)
-            {
-                MessageBox.Show(Properties.Resources.ErrorSelected, Properties.Resources.Error,
-                    MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-
-            DialogResult message = MessageBox.Show(string.Format(Properties.Resources.DeleteCurrentLog, CurrentUser.Name),
+            DialogResult message = MessageBox.Show(Properties.Resources.DeleteAllLogs,
                     Properties.Resources.DeleteLogs, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (message == DialogResult.Yes)
             {

@@ -292,7 +292,7 @@ namespace Wassapp
         fs.Close();
 
       if (checkAuto.Checked)
-        buttonLogin_Click(this, EventArgs.Empty);
+        Load += buttonLogin_Click;
     }
 
     string GetPlatform()
@@ -351,7 +351,7 @@ namespace Wassapp
 
     void WorkerEnd(object sender, RunWorkerCompletedEventArgs e)
     {
-      Account account = e.Result as Account;
+      Account account = e.Error == null ? e.Result as Account : null;
 
       if (account != null)
       {

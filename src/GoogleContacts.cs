@@ -35,7 +35,7 @@ namespace Wassapp
                         // The name falls back from full name to first organization, then to the
                         // converted number itself.
                         string name = cn;
-                        if (entry.Name.FullName != null)
+                        if (entry.Name != null && entry.Name.FullName != null)
                             name = entry.Name.FullName;
                         else if (entry.Organizations.Count > 0)
                             name = entry.Organizations[0].Name;

@@ -69,6 +69,7 @@ namespace Wassapp
                 {
                     if (ProtocolTreeNode.TagEquals(node, "challenge"))
                         return node.Data;
+                    break;
                 }
             }
 
@@ -127,6 +128,8 @@ namespace Wassapp
 
             SendFeatures();
             byte[] nonce = SendAuth(account.GetFullNumber());
+            if (nonce == null)
+                return null;
 
             SendChallenge(account.GetFullNumber(), password, nonce);
             // The input key is set before reading the server's reply. The output key is set only

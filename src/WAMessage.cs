@@ -86,7 +86,7 @@ namespace Wassapp
             ProtocolAttributes messageAttributes = new ProtocolAttributes();
             ProtocolTreeNode messageNode = new ProtocolTreeNode("message", messageAttributes, new ProtocolTreeNode[] { receivedNode } );
             messageAttributes.Add("to", From + "@" + Server);
-            messageAttributes.Add("Type", "chat");
+            messageAttributes.Add("type", "chat");
             messageAttributes.Add("id", this.Id);
 
             BinTreeNodeWriter writer = new BinTreeNodeWriter(SocketManager.GetInstance().GetStream());

@@ -22,9 +22,10 @@ namespace Wassapp
 
             string tokenData = MD5.GetString(TOKEN + BUILD_HASH + number);
 
-            // CurrentCulture returns the current locale, Name returns xx-XX format
+            // CurrentCulture returns the current locale, Name returns xx-XX format, or xx alone for a
+            // culture without a region
             string[] loc = Thread.CurrentThread.CurrentCulture.Name.Split('-');
-            string code_url = String.Format(CODE_URL, prefix, number, loc[1], loc[0], method, idx, tokenData.ToLower());
+            string code_url = String.Format(CODE_URL, prefix, number, loc.Length > 1 ? loc[1] : string.Empty, loc[0], method, idx, tokenData.ToLower());
             string resp = SendRequest(code_url);
 
             if (resp == null) {

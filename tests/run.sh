@@ -5,7 +5,6 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build tests/Wassapp.Tests/Wassapp.Tests.csproj -c Release -nologo -v q
 runner=$(dotnet msbuild tests/Wassapp.Tests/Wassapp.Tests.csproj -getProperty:XunitConsole472Path -p:Configuration=Release)
-case "$LANG" in *_*) ;; *) export LANG=en_US.UTF-8 ;; esac  # WARegister reads the region
 export MONO_BROWSER_ENGINE=webkit XDG_CONFIG_HOME=$(mktemp -d)
 # The runner goes beside the tests: the program finds its emoji pictures beside the executable.
 out=tests/Wassapp.Tests/bin/Release/net48

@@ -32,6 +32,7 @@ namespace Wassapp.Properties
         internal static string ChangeNameMessage { get { return ResourceManager.GetString("ChangeNameMessage", Culture); } }
         internal static string ChatWindow { get { return ResourceManager.GetString("ChatWindow", Culture); } }
         internal static string ChatWith { get { return ResourceManager.GetString("ChatWith", Culture); } }
+        internal static string DeleteAllLogs { get { return ResourceManager.GetString("DeleteAllLogs", Culture); } }
         internal static string DeleteCurrentLog { get { return ResourceManager.GetString("DeleteCurrentLog", Culture); } }
         internal static string DeleteLog { get { return ResourceManager.GetString("DeleteLog", Culture); } }
         internal static string DeleteLogs { get { return ResourceManager.GetString("DeleteLogs", Culture); } }

@@ -65,7 +65,8 @@ namespace Google.Contacts
 
         internal Contact(XElement element)
         {
-            Name = new Name { FullName = (string)element.Attribute("name") };
+            // An entry without a name element has no Name at all, as in the service's feed.
+            Name = element.Attribute("name") != null ? new Name { FullName = (string)element.Attribute("name") } : null;
             Organizations = element.Attributes("organization").Select(a => new Organization { Name = a.Value }).ToList();
             Phonenumbers = element.Elements("phone").Select(p => new PhoneNumber { Value = p.Value }).ToList();
         }

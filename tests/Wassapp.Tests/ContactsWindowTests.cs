@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -111,10 +112,37 @@ namespace Wassapp.Tests
         }
 
         [Fact]
+        public void DeleteAllLogsAsksOnceAndEmptiesEveryLogWithNoChatSelected()
+        {
+            ServerFixture.Call(Window, "Event_AddContact", new Contact("Other", Other.GetFullNumber()), EventArgs.Empty);
+            ServerFixture.Call(Window, "Event_AddContact", new Contact("Third", "34600999888"), EventArgs.Empty);
+            Field<ImageListBoxControl>("listContacts").SelectedIndex = -1;
+            foreach (Contact c in Field<SortList<Contact>>("Contacts"))
+                c.Log.Add(new WAMessage() { Body = "old", Timestamp = "1400000000" });
+
+            Assert.Equal(Properties.Resources.DeleteAllLogs, ServerFixture.AnswerMessageBox(DialogResult.Yes,
+                () => ServerFixture.Call(Window, "deleteAllLogsToolStripMenuItem_Click", null, EventArgs.Empty)));
+            Assert.All(Field<SortList<Contact>>("Contacts"), c => Assert.Empty(c.Log));
+        }
+
+        [Fact]
+        public void TheStatusRefreshRunsOnceAtATimeAndFillsTheStatusLine()
+        {
+            Show();
+            Field<ImageListBoxControl>("listContacts").SelectedIndex = 0;
+            ServerFixture.Call(Window, "updateTimer_Tick", null, EventArgs.Empty);
+            ServerFixture.Call(Window, "updateTimer_Tick", null, EventArgs.Empty);
+            ServerFixture.Pump(() => !Field<BackgroundWorker>("updateWorker").IsBusy);
+            Assert.EndsWith("| " + Properties.Resources.NoStatus, Field<Label>("labelStatus").Text);
+        }
+
+        [Fact]
         public void GoogleContactsAreImportedOnceEachAndARefusedSignInGivesNothing()
         {
             Assert.Null(GoogleContacts.GetContacts("ana.garcia@example.com", "wrong"));
             Assert.Null(GoogleContacts.GetContacts("ana.garcia@example.com", ""));
+            // An entry with an organization and no name keeps the fetch whole.
+            Assert.Contains(GoogleContacts.GetContacts("ana.garcia@example.com", "secret"), c => c.Name == "Taller Ruiz");
 
             ServerFixture.Call(Window, "Event_AddContact", new Contact("Luis", "34600111222"), EventArgs.Empty);
             var import = new FormGoogleImport(Me);

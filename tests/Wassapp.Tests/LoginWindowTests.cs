@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
 
@@ -59,6 +61,34 @@ namespace Wassapp.Tests
             Assert.True(ServerFixture.Field<DevExpress.XtraEditors.CheckEdit>(form, "checkSave").Checked);
             form.Dispose();
             File.Delete(AppData.GetPath("account.xml"));
+        }
+
+        [Fact]
+        public void ALoginThatCannotConnectFailsAndGivesTheFormBack()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int closed = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            object port = Properties.Settings.Default["ChatPort"];
+            Properties.Settings.Default["ChatPort"] = closed;
+
+            var form = new FormLogin();
+            form.Show();
+            ServerFixture.Field<TextBox>(form, "textNumber").Text = "600111222";
+            ServerFixture.Field<MaskedTextBox>(form, "textPassword").Text = "c2VjcmV0";
+            ServerFixture.Field<RadioButton>(form, "radioNew").Checked = true;
+            try
+            {
+                Assert.Equal(Properties.Resources.NumberPasswordWrong, ServerFixture.AnswerMessageBox(DialogResult.OK,
+                    () => ServerFixture.Call(form, "buttonLogin_Click", null, System.EventArgs.Empty)));
+                Assert.True(ServerFixture.Field<Button>(form, "buttonLogin").Enabled);
+            }
+            finally
+            {
+                Properties.Settings.Default["ChatPort"] = port;
+                form.Dispose();
+            }
         }
     }
 }

@@ -96,6 +96,14 @@ namespace Wassapp.Tests
         }
 
         [Fact]
+        public void TheStreamEndIsAFrameOfItsOwn()
+        {
+            var stream = new MemoryStream();
+            new BinTreeNodeWriter(stream).StreamEnd();
+            Assert.Equal(new byte[] { 0, 0, 3, 0xF8, 1, 2 }, stream.ToArray());
+        }
+
+        [Fact]
         public void AFrameCutShortEndsTheReadInsteadOfWaiting()
         {
             byte[] frame = Write(Message());

@@ -1,4 +1,8 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Wassapp.Tests
@@ -49,6 +53,41 @@ namespace Wassapp.Tests
             Assert.Null(new WALogin().Login("34", account.Number, WAPassword.GenerateBytes("aa:bb:cc:dd:ee:00")));
             Assert.Null(Wassapi.GetInstance().OutputKey);
             SocketManager.GetInstance().Close();
+        }
+
+        /// <summary>
+        /// Logs in against a server that sends its stream start, then what answer writes.
+        /// </summary>
+        static Account LoginAgainst(Action<BinTreeNodeWriter> answer)
+        {
+            var frames = new MemoryStream();
+            var writer = new BinTreeNodeWriter(frames);
+            writer.Write(new ProtocolTreeNode("start"));
+            answer(writer);
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    client.GetStream().Write(frames.ToArray(), 0, (int)frames.Length);
+                    client.GetStream().CopyTo(Stream.Null);
+                }
+            });
+            SocketManager.GetInstance().Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            Task<Account> login = Task.Run(() => new WALogin().Login("34", "600000000", new byte[20]));
+            Assert.True(login.Wait(10000), "the login hangs");
+            SocketManager.GetInstance().Close();
+            listener.Stop();
+            return login.Result;
+        }
+
+        [Fact]
+        public void AFailureOrAStreamEndInsteadOfTheChallengeGivesNoAccount()
+        {
+            Assert.Null(LoginAgainst(writer => writer.Write(new ProtocolTreeNode("failure"))));
+            Assert.Null(LoginAgainst(writer => writer.StreamEnd()));
         }
     }
 }

@@ -133,6 +133,33 @@ namespace Wassapp.Tests
             Assert.True(done());
         }
 
+        /// <summary>
+        /// Runs action and answers the message box it shows, then or while the window messages
+        /// run; returns the box's text.
+        /// </summary>
+        public static string AnswerMessageBox(DialogResult answer, Action action)
+        {
+            string text = null;
+            var timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms)
+                {
+                    if (box.GetType().Name != "MessageBoxForm")
+                        continue;
+                    timer.Stop();
+                    text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.DialogResult = answer;
+                    return;
+                }
+            };
+            timer.Start();
+            action();
+            Pump(() => text != null);
+            timer.Dispose();
+            return text;
+        }
+
         private static string FindRoot(string dir)
         {
             while (!File.Exists(Path.Combine(dir, "stubs", "server.py")))
