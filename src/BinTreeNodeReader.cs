@@ -24,7 +24,7 @@ namespace Wassapp
             int listSize = ReadListSize(b);
             buffer.ReadByte();
 
-            ProtocolAttributes attributes = ReadAttributes((listSize - 2 + (listSize % 2)) / 2);
+            ReadAttributes((listSize - 2 + (listSize % 2)) / 2);
         }
 
         public ProtocolTreeNode NextTree()

@@ -25,8 +25,8 @@ namespace Wassapp
 
             stream.WriteByte((byte) 'W');
             stream.WriteByte((byte) 'A');
-            stream.WriteByte((byte) ProtocolTreeNode.PROTOCOL_MAJOR);
-            stream.WriteByte((byte) ProtocolTreeNode.PROTOCOL_MINOR);
+            stream.WriteByte(ProtocolTreeNode.PROTOCOL_MAJOR);
+            stream.WriteByte(ProtocolTreeNode.PROTOCOL_MINOR);
 
             attributes.Add("to", domain);
             attributes.Add("resource", resource);
@@ -72,7 +72,7 @@ namespace Wassapp
                 size = buffer.Length + 4;
                 buffer.SetLength(size);
                 buffer.Position = size;
-                flags |= 1; ///< crypt flag
+                flags |= 1; // crypt flag
             }
 
             byte[] data = this.buffer.GetBuffer();
@@ -166,10 +166,10 @@ namespace Wassapp
             int len = bytes.Length;
             
             if (len >= 256) {
-                buffer.WriteByte((byte) 0xFD);
+                buffer.WriteByte(0xFD);
                 WriteInt24(len, buffer);
             } else {
-                buffer.WriteByte((byte) 0xFC);
+                buffer.WriteByte(0xFC);
                 buffer.WriteByte((byte) len);
             }
 
@@ -178,13 +178,13 @@ namespace Wassapp
 
         private void WriteInt16(int value, Stream stream)
         {
-            int h = IPAddress.HostToNetworkOrder((int)value);
+            int h = IPAddress.HostToNetworkOrder(value);
             stream.Write(BitConverter.GetBytes(h), 2, 2);
         }
 
         private void WriteInt24(int value, Stream stream)
         {
-            int h = IPAddress.HostToNetworkOrder((int)value);
+            int h = IPAddress.HostToNetworkOrder(value);
             buffer.Write(BitConverter.GetBytes(h), 1, 3);
         }
 

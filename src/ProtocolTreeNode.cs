@@ -70,15 +70,15 @@ namespace Wassapp
                 return Children;
             }			
             
-            ArrayList uobjs = new ArrayList();
+            ArrayList matching = new ArrayList();
 
             foreach (ProtocolTreeNode child in Children) {
                 if (child.Tag.Equals(tag)) {
-                    uobjs.Add(child);
+                    matching.Add(child);
                 }
             }
 
-            ret = uobjs.ToArray(typeof(ProtocolTreeNode)) as ProtocolTreeNode[];
+            ret = matching.ToArray(typeof(ProtocolTreeNode)) as ProtocolTreeNode[];
 
             return ret;
         }

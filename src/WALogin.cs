@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.IO;
 
 using System.Security.Cryptography;
@@ -37,13 +36,13 @@ namespace Wassapp
 
         void SendFeatures()
         {
-            ProtocolAttributes path = new ProtocolAttributes();
-            path.Add("type", "all");
+            ProtocolAttributes picture = new ProtocolAttributes();
+            picture.Add("type", "all");
             writer.Write(
                 new ProtocolTreeNode("stream:features", null,
                     new ProtocolTreeNode[] {
                         new ProtocolTreeNode("receipt_acks"),
-                        new ProtocolTreeNode("w:profile:picture", attributes: path),
+                        new ProtocolTreeNode("w:profile:picture", attributes: picture),
                         new ProtocolTreeNode("status")
                     })
             );
@@ -79,32 +78,32 @@ namespace Wassapp
         void SendChallenge(string number, byte[] password, byte[] nonce)
         {
             // Seconds since the Unix epoch in UTC, sent as decimal text inside the response.
-            long serverSeconds = (long)(DateTime.UtcNow - UnixEpoch).TotalSeconds;
+            long timestamp = (long)(DateTime.UtcNow - UnixEpoch).TotalSeconds;
 
             // A 20-byte key from PBKDF2 over the password, salted with the server nonce, 16
             // iterations. Both directions start from this key, each in its own KeyStream.
-            Rfc2898DeriveBytes methodInstance = new Rfc2898DeriveBytes(password, nonce, 16);
-            byte[] key = methodInstance.GetBytes(20);
+            Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(password, nonce, 16);
+            byte[] key = derive.GetBytes(20);
 
             InputKey = new KeyStream(key);
             OutputKey = new KeyStream(key);
 
-            List<byte> arrayList = new List<byte>(1024);
+            List<byte> response = new List<byte>(1024);
             // Four zero bytes lead the buffer and are outside the encoded range (offset 4). An
             // 11-digit number, a 20-byte nonce and a 10-digit timestamp give 45 bytes, of which 41
             // are encoded.
-            arrayList.AddRange(Enumerable.Select(Enumerable.Range(0, 4), i => (byte)0));
-            arrayList.AddRange(Wassapi.Encoding.GetBytes(number));
-            arrayList.AddRange(nonce);
-            arrayList.AddRange(Wassapi.Encoding.GetBytes(serverSeconds.ToString()));
+            response.AddRange(new byte[4]);
+            response.AddRange(Wassapi.Encoding.GetBytes(number));
+            response.AddRange(nonce);
+            response.AddRange(Wassapi.Encoding.GetBytes(timestamp.ToString()));
 
-            byte[] num = arrayList.ToArray();
-            OutputKey.EncodeMessage(num, 0, 4, num.Length - 4);
+            byte[] data = response.ToArray();
+            OutputKey.EncodeMessage(data, 0, 4, data.Length - 4);
 
             ProtocolAttributes attributes = new ProtocolAttributes();
             attributes.Add("xmlns", "urn:ietf:params:xml:ns:xmpp-sasl");
 
-            writer.Write(new ProtocolTreeNode("response", attributes, data: num));
+            writer.Write(new ProtocolTreeNode("response", attributes, data: data));
         }
 
         /// <summary>
