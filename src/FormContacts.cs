@@ -182,10 +182,9 @@ namespace Wassapp
             p.InnerHtml = (self ? "<strong class=\"me\">" : "<strong>") + HtmlText(name) + "</strong>: ";
             p.InnerHtml += body;
 
-            // This is the same element as p, not a copy, so the time span goes into the same
-            // paragraph. The CSS positions it at the right, inside the 115px padding of p.
-            HtmlElement time_p = p;
-            time_p.InnerHtml += "<span>" + time + "</span>";
+            // The time span goes into the same paragraph. The CSS positions it at the right, inside
+            // the 115px padding of p.
+            p.InnerHtml += "<span>" + time + "</span>";
 
             chatControl.Document.Body.AppendChild(p);
             p.ScrollIntoView(false);
@@ -261,67 +260,61 @@ namespace Wassapp
         {
             try
             {
-                System.Action da = null;
-                if (da == null)
+                Invoke((Action)(() =>
                 {
-                    da = new System.Action(() =>
+                    WAMessage message = e as WAMessage;
+
+                    // Find contact
+                    Contact c = GetContact(message.From);
+
+                    // can't find contact? add it to contact list
+                    if (c == null)
                     {
-                        WAMessage message = e as WAMessage;
-
-                        // Find contact
-                        Contact c = null;
-                        c = GetContact(message.From);
-
-                        // can't find contact? add it to contact list
-                        if (c == null)
+                        string name;
+                        if (message.IsGroupChat())
                         {
-                            string name;
-                            if (message.IsGroupChat())
-                            {
-                                name = Properties.Resources.UntitledChat; // a little sloppy, but whatever.
-                            }
-                            else
-                            {
-                                name = message.Name != null ? message.Name : message.From;
-                            }
-                            c = new Contact(name, message.From, message.Server);
-                            // Unlike AddContact, this does not call LoadLog. The new contact's log
-                            // starts with this message.
-                            Contacts.Add(c);
-                            SaveContacts();
+                            name = Properties.Resources.UntitledChat; // a little sloppy, but whatever.
                         }
-
-                        // Add message to user's log
-                        c.Log.Add(message);
-                        // The log is sorted after each arrival, so messages received out of order
-                        // display in the order WAMessage sorting defines.
-                        c.Log.Sort();
-
-                        if (CurrentUser != null && CurrentUser.IsSame(c))
+                        else
                         {
-                            // Display it in log window
-                            string name = c.Name;
-                            if (message.IsGroupChat())
-                            {
-                                var author = GetContact(message.Author);
-                                name = author != null ? author.Name : message.Name;
-                            }
-                            AppendMessage(name, message);
+                            name = message.Name != null ? message.Name : message.From;
                         }
+                        c = new Contact(name, message.From, message.Server);
+                        // Unlike AddContact, this does not call LoadLog. The new contact's log
+                        // starts with this message.
+                        Contacts.Add(c);
+                        SaveContacts();
+                    }
 
-                        // Update contact list icon
-                        listContacts.Refresh();
+                    // Add message to user's log
+                    c.Log.Add(message);
+                    // The log is sorted after each arrival, so messages received out of order
+                    // display in the order WAMessage sorting defines.
+                    c.Log.Sort();
 
-                        // Notify
-                        if (ActiveForm != this || CurrentUser == null || !CurrentUser.IsSame(c))
+                    if (CurrentUser != null && CurrentUser.IsSame(c))
+                    {
+                        // Display it in log window
+                        string name = c.Name;
+                        if (message.IsGroupChat())
                         {
-                            // Ugly, but has to be done.
-                            notifyIcon.Tag = c;
-                            notifyIcon.ShowBalloonTip(5000, string.Format(Properties.Resources.MessageFrom, c.Name), message.Body, ToolTipIcon.Info);
+                            var author = GetContact(message.Author);
+                            name = author != null ? author.Name : message.Name;
                         }
-                    });
-                }
-                Invoke(da);
+                        AppendMessage(name, message);
+                    }
+
+                    // Update contact list icon
+                    listContacts.Refresh();
+
+                    // Notify
+                    if (ActiveForm != this || CurrentUser == null || !CurrentUser.IsSame(c))
+                    {
+                        // Ugly, but has to be done.
+                        notifyIcon.Tag = c;
+                        notifyIcon.ShowBalloonTip(5000, string.Format(Properties.Resources.MessageFrom, c.Name), message.Body, ToolTipIcon.Info);
+                    }
+                }));
             }
             catch { }
         }
@@ -333,8 +326,7 @@ namespace Wassapp
                 LastSeen lastseen = e as LastSeen;
 
                 // Find the contact
-                Contact c;
-                c = GetContact(lastseen.From);
+                Contact c = GetContact(lastseen.From);
 
                 // Update last seen time
                 c.LastSeen = lastseen.Seconds;
@@ -461,8 +453,6 @@ namespace Wassapp
                 buttonMedia.Enabled = false;
                 buttonEmoji.Enabled = false;
                 labelWindow.Text = Properties.Resources.ChatWindow;
-                labelStatus.Text = string.Empty;
-
                 labelStatus.Text = string.Empty;
                 timerSeen.Stop();
             }
@@ -711,8 +701,8 @@ namespace Wassapp
             if (type.Equals("audio"))
                 dialog = openAudio;
 
-            DialogResult picture = dialog.ShowDialog();
-            if (picture == DialogResult.OK)
+            DialogResult result = dialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 // file stream
                 FileStream file = new FileStream(dialog.FileName, FileMode.Open, FileAccess.Read);
@@ -720,11 +710,11 @@ namespace Wassapp
                 long len = file.Length;
 
                 BackgroundWorker worker = new BackgroundWorker();
-                FormUpload upload_dialog = new FormUpload();
+                FormUpload uploadDialog = new FormUpload();
 
                 worker.ProgressChanged += new ProgressChangedEventHandler(delegate (Object o, ProgressChangedEventArgs ev)
                 {
-                    upload_dialog.SetProgress(ev.ProgressPercentage);
+                    uploadDialog.SetProgress(ev.ProgressPercentage);
                 });
                 worker.DoWork += new DoWorkEventHandler(delegate (Object o, DoWorkEventArgs ev)
                 {
@@ -760,20 +750,20 @@ namespace Wassapp
                     }
 
                     file.Close();
-                    upload_dialog.Close();
+                    uploadDialog.Close();
                 });
 
                 worker.WorkerSupportsCancellation = true;
                 worker.WorkerReportsProgress = true;
                 worker.RunWorkerAsync();
 
-                upload_dialog.FormClosed += new FormClosedEventHandler(delegate (Object a, FormClosedEventArgs ev)
+                uploadDialog.FormClosed += new FormClosedEventHandler(delegate (Object a, FormClosedEventArgs ev)
                 {
                     worker.CancelAsync();
                 });
                 // ShowDialog blocks until RunWorkerCompleted closes the dialog. Closing the dialog
                 // early requests cancellation.
-                upload_dialog.ShowDialog();
+                uploadDialog.ShowDialog();
             }
         }
 
@@ -835,8 +825,8 @@ namespace Wassapp
                 return;
             }
 
-            DialogResult picture = saveLog.ShowDialog();
-            if (picture == DialogResult.OK)
+            DialogResult result = saveLog.ShowDialog();
+            if (result == DialogResult.OK)
                 File.WriteAllText(saveLog.FileName, chatControl.Document.Body.Parent.OuterHtml, Wassapi.Encoding);
         }
 
@@ -849,9 +839,9 @@ namespace Wassapp
                 return;
             }
 
-            DialogResult message = MessageBox.Show(string.Format(Properties.Resources.DeleteCurrentLog, CurrentUser.Name),
+            DialogResult response = MessageBox.Show(string.Format(Properties.Resources.DeleteCurrentLog, CurrentUser.Name),
                     Properties.Resources.DeleteLog, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (message == DialogResult.Yes)
+            if (response == DialogResult.Yes)
             {
                 CurrentUser.Log.Clear();
                 RefreshLog();
@@ -862,9 +852,9 @@ namespace Wassapp
         {
             if (Contacts.Count == 0) return;
 
-            DialogResult message = MessageBox.Show(Properties.Resources.DeleteAllLogs,
+            DialogResult response = MessageBox.Show(Properties.Resources.DeleteAllLogs,
                     Properties.Resources.DeleteLogs, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (message == DialogResult.Yes)
+            if (response == DialogResult.Yes)
             {
                 foreach (Contact c in Contacts)
                     c.Log.Clear();

@@ -249,7 +249,7 @@ namespace Wassapp
         AutoLogin = checkAuto.Checked
       };
 
-      var fs = System.IO.File.Open(AccountFile, FileMode.Create);
+      var fs = File.Open(AccountFile, FileMode.Create);
       var cs = new CryptoStream(fs, Crypto.GetEncryptor(), CryptoStreamMode.Write);
 
       new XmlSerializer(typeof(Account)).Serialize(cs, acc);
@@ -272,13 +272,13 @@ namespace Wassapp
 
         var acc = new XmlSerializer(typeof(Account)).Deserialize(cs) as Account;
 
-        int prefix = CountryCode.GetIndex(acc.Prefix);
+        int country = CountryCode.GetIndex(acc.Prefix);
 
         textNumber.Text = acc.Number;
         textPassword.Text = acc.Password;
         checkSave.Checked = true;
         checkAuto.Checked = acc.AutoLogin;
-        comboCountry.SelectedIndex = prefix;
+        comboCountry.SelectedIndex = country;
         SetPlatform(acc.Platform);
 
         cs.Close();

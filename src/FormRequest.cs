@@ -79,7 +79,7 @@ namespace Wassapp
       resources.ApplyResources(this.buttonRequest, "buttonRequest");
       this.buttonRequest.Name = "buttonRequest";
       this.buttonRequest.UseVisualStyleBackColor = true;
-      this.buttonRequest.Click += new EventHandler(this.buttonRegister_Click);
+      this.buttonRequest.Click += new EventHandler(this.buttonRequest_Click);
 
       resources.ApplyResources(this.labelRegister, "labelRegister");
       this.labelRegister.Name = "labelRegister";
@@ -139,10 +139,10 @@ namespace Wassapp
       }
     }
 
-    private void buttonRegister_Click(object sender, EventArgs e)
+    private void buttonRequest_Click(object sender, EventArgs e)
     {
       var phone = textNumber.Text;
-      var country = textPrefix.Text;
+      var prefix = textPrefix.Text;
       var iden = textIdentification.Text;
 
       if (!Regex.IsMatch(phone, @"^\d+$"))
@@ -167,7 +167,7 @@ namespace Wassapp
           break;
         }
 
-      var result = WARegister.RequestCode(country, phone, iden, method);
+      var result = WARegister.RequestCode(prefix, phone, iden, method);
 
       if (result == null)
       {
@@ -179,7 +179,7 @@ namespace Wassapp
       {
         case "sent":
           Close();
-          new FormRegister(country, phone, iden).ShowDialog();
+          new FormRegister(prefix, phone, iden).ShowDialog();
           break;
         case "ok":
           new FormRegPassword(result.GetKey("pw")).ShowDialog();
