@@ -215,8 +215,8 @@ namespace Wassapp
         /// <returns>Index</returns>
         public static int GetIndex(string prefix)
         {
-            // The first match wins. "7" gives Kazakhstan before Russia, "386" gives Kosovo before
-            // Slovenia, and "506" gives the first Costa Rica.
+            // The first match wins. "7" gives Kazakhstan before Russia, and "386" gives Kosovo
+            // before Slovenia.
             for (int i = 0; i < Countries.Count; i++)
             {
                 if (Countries[i].Prefix == prefix)
@@ -233,7 +233,7 @@ namespace Wassapp
         public string Prefix;
 
         /// <summary>
-        /// Country name of thie mobile country code
+        /// Country name of this mobile country code
         /// </summary>
         public string Name;
 

@@ -1001,24 +1001,22 @@ namespace Wassapp
         {
             // Only single UTF-16 characters from U+E001 to U+E537 are matched here; code points
             // above U+FFFF take two UTF-16 units and are handled by the byte scan below instead.
-            MatchCollection mc = Regex.Matches(str, REGEX);
+            MatchCollection matches = Regex.Matches(str, REGEX);
 
             // Replace changes every occurrence of the matched character, so a character that
             // appears several times is fully rewritten on its first match and the later matches
             // find nothing to replace.
-            foreach(Match me in mc)
-                str = str.Replace(me.Value, "<img src=\"" + Emoji.GetImageURL(me.Value, 20) + "\" />");
+            foreach(Match match in matches)
+                str = str.Replace(match.Value, "<img src=\"" + Emoji.GetImageURL(match.Value, 20) + "\" />");
 
             // This second pass works on the bytes of the already rewritten string, so the img tags
             // added above are in the byte array too; they are plain ASCII and only the four-byte
             // sequences recognised by Unicode.ToMultiByteCodePoint are touched.
             byte[] bytes = Wassapi.Encoding.GetBytes(str);
-            // Stops four bytes short of the end, so every window passed to
-            // Unicode.ToMultiByteCodePoint has room for a four-byte sequence, and a zero-, one-,
-            // two- or three-byte string skips the loop entirely. The last possible start index is
-            // never tried: for a 10-byte string i runs 0..6 and never reaches 6... wait it reaches
-            // 6, but not index 6 of a 10-byte array is bytes.Length - 4, which this loop never
-            // gets to, so a four-byte sequence that ends exactly at the last byte is left as text.
+            // The last start index is bytes.Length - 4, so every window passed to
+            // Unicode.ToMultiByteCodePoint has room for a four-byte sequence, a sequence that ends
+            // at the last byte is still found, and a zero-, one-, two- or three-byte string skips
+            // the loop entirely.
             for (int i = 0; i < bytes.Length - 3; i++)
             {
                 string codepoint = Unicode.ToMultiByteCodePoint(bytes, i);

@@ -32,7 +32,7 @@ namespace Wassapp
 		/// </summary>
 		public static DateTime ConvertTimestamp(double timestamp)
 		{
-			// Kind is Unspecified, so ToLocalTime treats the epoch as local time, not UTC.
+			// Kind is Unspecified, which ToLocalTime treats as UTC, so the result is local time.
 			var dateTime = new DateTime(1970, 1, 1, 0, 0, 0); 
 			return dateTime.AddSeconds(timestamp).ToLocalTime();
 		}

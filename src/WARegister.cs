@@ -25,8 +25,8 @@ namespace Wassapp
             // CurrentCulture returns the current locale, Name returns xx-XX format, or xx alone for a
             // culture without a region
             string[] loc = Thread.CurrentThread.CurrentCulture.Name.Split('-');
-            string code_url = String.Format(CODE_URL, prefix, number, loc.Length > 1 ? loc[1] : string.Empty, loc[0], method, idx, tokenData.ToLower());
-            string resp = SendRequest(code_url);
+            string codeUrl = String.Format(CODE_URL, prefix, number, loc.Length > 1 ? loc[1] : string.Empty, loc[0], method, idx, tokenData.ToLower());
+            string resp = SendRequest(codeUrl);
 
             if (resp == null) {
                 return null;
