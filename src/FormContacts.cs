@@ -72,6 +72,8 @@ namespace Wassapp
             Owner.Show();
             Owner.Refresh();
             FormClosing -= FormContacts_FormClosing;
+            // Mono leaves the icon in the tray when Close disposes the form; hidden here, it leaves.
+            notifyIcon.Visible = false;
             Close();
         }
 

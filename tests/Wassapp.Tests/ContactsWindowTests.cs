@@ -80,9 +80,9 @@ namespace Wassapp.Tests
             Assert.Contains("strong { color: #5aabff }", html);
             Assert.True(Field<WebBrowser>("webAds").Visible);
 
-            ServerFixture.Field<NotifyIcon>(Window, "notifyIcon").Visible = false;
             ServerFixture.Call(Window, "signOutToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.True(Window.IsDisposed);
+            Assert.False(Field<NotifyIcon>("notifyIcon").Visible);
             Assert.True(Owner.Visible);
             var saved = new Contact("Other", Other.GetFullNumber());
             saved.LoadLog(Me);
